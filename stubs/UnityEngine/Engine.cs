@@ -16,6 +16,7 @@ namespace UnityEngine {
         static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
         internal static string levelToLoad;
+        static long frames;
 
         /// <summary>Set by Application.Quit; the host's loop ends on it.</summary>
         public static bool quit;
@@ -76,7 +77,8 @@ namespace UnityEngine {
                 scenes[name]();
                 Wake(objects.ToArray());
             }
-            Time.time += Time.deltaTime;
+            frames++;
+            Time.time = frames * Time.deltaTime;
         }
 
         static IEnumerable<Behaviour> Running() => objects.SelectMany(o => o.components).OfType<Behaviour>().Where(IsRunning);
@@ -244,12 +246,12 @@ namespace UnityEngine {
             this.routine = routine;
         }
 
-        /// <summary>A wait has passed in game time; a web request has ended (the frame waits for it).</summary>
+        /// <summary>A wait has passed in game time, to the nearest frame; a web request has ended (the frame waits for it).</summary>
         internal bool Ready() {
             if (routine.Current is WWW www) {
                 www.Wait();
             }
-            return Time.time >= resumeAt;
+            return Time.time > resumeAt - Time.deltaTime / 2;
         }
 
         internal bool Advance() {
