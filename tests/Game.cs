@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Net;
+using System.Net.Http;
 using System.Runtime.Serialization.Formatters.Binary;
 using UnityEngine;
 
@@ -11,10 +13,27 @@ using UnityEngine;
 /// </summary>
 static class Game {
 
+    static string proxy;
+
     static Game() {
         Application.persistentDataPath = Directory.CreateTempSubdirectory().FullName;
+        NewServer();
         Host.Start();
     }
+
+    /// <summary>A new, empty leaderboard server on this machine, which the game reaches from now on.</summary>
+    public static void NewServer() {
+        DreamloServer server = new DreamloServer(0, new[] {
+            Highscores.PRIVATE_CODE + "=" + Highscores.PUBLIC_CODE, Highlevels.PRIVATE_CODE + "=" + Highlevels.PUBLIC_CODE });
+        server.Start();
+        proxy = "http://127.0.0.1:" + server.Port;
+        HttpClient.DefaultProxy = new WebProxy(proxy);
+    }
+
+    /// <summary>A request to the leaderboard server, as a game would make it.</summary>
+    public static HttpResponseMessage Get(string path) => new HttpClient().GetAsync(Highscores.WEB_URL + path).Result;
+
+    public static string Board(string publicCode) => Get(publicCode + "/pipe/").Content.ReadAsStringAsync().Result;
 
     /// <summary>Runs typed commands; returns what was printed, the engine's lines too.</summary>
     public static string Run(params string[] commands) {
@@ -80,6 +99,7 @@ static class Game {
             RedirectStandardOutput = true,
         };
         info.Environment["HOME"] = home;
+        info.Environment["http_proxy"] = proxy;
         using Process process = Process.Start(info);
         process.StandardInput.Write(string.Join("\n", commands));
         process.StandardInput.Close();
