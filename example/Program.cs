@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -27,7 +28,7 @@ public static class Host {
                 "click" when words.Length == 2 => Click(words[1]),
                 "drag" when words.Length == 5 && words.Skip(1).All(w => int.TryParse(w, out _)) =>
                     Drag(int.Parse(words[1]), int.Parse(words[2]), int.Parse(words[3]), int.Parse(words[4])),
-                "wait" when words.Length == 2 && float.TryParse(words[1], out float seconds) => Wait(seconds),
+                "wait" when words.Length == 2 && float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out float seconds) => Wait(seconds),
                 "name" => Name(line.Length > 5 ? line.Substring(5) : ""),
                 "show" when words.Length == 1 => Show(output),
                 _ => "unknown command: " + line,
