@@ -29,7 +29,7 @@ public static class Host {
                 "drag" when words.Length == 5 && words.Skip(1).All(w => int.TryParse(w, out _)) =>
                     Drag(int.Parse(words[1]), int.Parse(words[2]), int.Parse(words[3]), int.Parse(words[4])),
                 "wait" when words.Length == 2 && float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out float seconds) => Wait(seconds),
-                "name" => Name(line.Length > 5 ? line.Substring(5) : ""),
+                "name" => Name(line.TrimStart().Length > 5 ? line.TrimStart().Substring(5) : ""),
                 "show" when words.Length == 1 => Show(output),
                 _ => "unknown command: " + line,
             };

@@ -9,7 +9,7 @@ using UnityEngine.UI;
 /// </summary>
 public static class Scenes {
 
-    public const int ROWS_PER_PAGE = 5;
+    const int ROWS_PER_PAGE = 5;
 
     public static void Register() {
         Engine.RegisterScene("HomeScene", BuildHome);

@@ -33,7 +33,7 @@ static class Game {
     /// <summary>A request to the leaderboard server, as a game would make it.</summary>
     public static HttpResponseMessage Get(string path) => new HttpClient().GetAsync(Highscores.WEB_URL + path).Result;
 
-    public static string Board(string publicCode) => Get(publicCode + "/pipe/").Content.ReadAsStringAsync().Result;
+    public static string Leaderboard(string publicCode) => Get(publicCode + "/pipe/").Content.ReadAsStringAsync().Result;
 
     /// <summary>Runs typed commands; returns what was printed, the engine's lines too.</summary>
     public static string Run(params string[] commands) {

@@ -70,8 +70,8 @@ public class LeaderboardTests {
         Assert.Contains("LevelName1: <color=blue>1. " + newName + "</color>", changed);
         Assert.Contains("no name field to type in", changed);
         Assert.Equal(newName, PlayerPrefs.GetString("username"));
-        Assert.Contains(AllTime.getUserId() + "|600|100|" + newName + "|", Game.Board(Highscores.PUBLIC_CODE));
-        Assert.Contains(AllTime.getUserId() + "|6|100|" + newName + "|", Game.Board(Highlevels.PUBLIC_CODE));
+        Assert.Contains(AllTime.getUserId() + "|600|100|" + newName + "|", Game.Leaderboard(Highscores.PUBLIC_CODE));
+        Assert.Contains(AllTime.getUserId() + "|6|100|" + newName + "|", Game.Leaderboard(Highlevels.PUBLIC_CODE));
     }
 
     [Fact]
@@ -81,13 +81,13 @@ public class LeaderboardTests {
         Game.Start(home, "wait 0.1");
         string prefs = File.ReadAllText(home + "/.marbles/PlayerPrefs.json");
         string id = Regex.Match(prefs, "\"userid\":\"(\\d+)\"").Groups[1].Value, name = Regex.Match(prefs, "User\\d{4}").Value;
-        Assert.Contains(id + "|0|100|" + name + "|", Game.Board(Highscores.PUBLIC_CODE));
-        Assert.Contains(id + "|1|100|" + name + "|", Game.Board(Highlevels.PUBLIC_CODE));
+        Assert.Contains(id + "|0|100|" + name + "|", Game.Leaderboard(Highscores.PUBLIC_CODE));
+        Assert.Contains(id + "|1|100|" + name + "|", Game.Leaderboard(Highlevels.PUBLIC_CODE));
 
         Game.Start(home, "click ScenarioPlayBtn", "wait 130");
         string best = Regex.Match(File.ReadAllText(home + "/.marbles/PlayerPrefs.json"), "\"highscore\":\"(\\d+)\"").Groups[1].Value;
         Assert.NotEqual("0", best);
-        Assert.Contains(id + "|" + best + "|100|" + name + "|", Game.Board(Highscores.PUBLIC_CODE));
+        Assert.Contains(id + "|" + best + "|100|" + name + "|", Game.Leaderboard(Highscores.PUBLIC_CODE));
     }
 
     [Fact]
@@ -96,10 +96,10 @@ public class LeaderboardTests {
         Game.Get(Highscores.PRIVATE_CODE + "/add/p/500/10/A");
         Game.Get(Highscores.PRIVATE_CODE + "/add/p/300/20/B");
         Game.Get(Highscores.PRIVATE_CODE + "/add/q/400/30/C%20D");
-        Assert.Matches("^p\\|500\\|10\\|B\\|[^|]+\\|0\nq\\|400\\|30\\|C D\\|[^|]+\\|1\n$", Game.Board(Highscores.PUBLIC_CODE));
+        Assert.Matches("^p\\|500\\|10\\|B\\|[^|]+\\|0\nq\\|400\\|30\\|C D\\|[^|]+\\|1\n$", Game.Leaderboard(Highscores.PUBLIC_CODE));
 
         Game.Get(Highscores.PRIVATE_CODE + "/add/q/700/40/E");
-        Assert.StartsWith("q|700|40|E|", Game.Board(Highscores.PUBLIC_CODE));
+        Assert.StartsWith("q|700|40|E|", Game.Leaderboard(Highscores.PUBLIC_CODE));
         Assert.Equal(HttpStatusCode.NotFound, Game.Get(Highscores.PUBLIC_CODE + "/add/p/900/10/A").StatusCode);
         Assert.Equal(HttpStatusCode.NotFound, Game.Get("nope/pipe/").StatusCode);
         Assert.Equal(HttpStatusCode.NotFound, Game.Get(Highscores.PUBLIC_CODE + "/json/").StatusCode);
