@@ -122,16 +122,14 @@ public static class Scenes {
         return Add<T>(gameObject);
     }
 
-    static T Shown<T>(string name, GameObject parent = null) where T : MonoBehaviour, new() {
-        GameObject gameObject = new GameObject(name);
-        gameObject.transform.parent = parent?.transform;
-        return Shown<T>(gameObject);
-    }
+    static T Shown<T>(string name, GameObject parent = null) where T : MonoBehaviour, new() => Shown<T>(Child(name, parent));
 
-    static TextMesh Text(string name, GameObject parent = null) {
+    static TextMesh Text(string name, GameObject parent = null) => Child(name, parent).AddComponent<TextMesh>();
+
+    static GameObject Child(string name, GameObject parent) {
         GameObject gameObject = new GameObject(name);
         gameObject.transform.parent = parent?.transform;
-        return gameObject.AddComponent<TextMesh>();
+        return gameObject;
     }
 
     static TextMesh[] Texts(string name) {

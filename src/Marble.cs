@@ -44,7 +44,10 @@ public class Marble : MonoBehaviour {
 		SelectedMarbles.addSelectedMarbles(MarblesCreator.findSelectedMarbles(tablePositionX, tablePositionY));
 	}
 
-	private static Vector3 getCellPosition(int x, int y) {
+	/// <summary>
+	/// The world position of a cell; arrows beside the board use it too.
+	/// </summary>
+	public static Vector3 getCellPosition(int x, int y) {
 		return new Vector3(x * CELL_SIZE, 0, y * CELL_SIZE);
 	}
 

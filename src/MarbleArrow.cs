@@ -5,8 +5,6 @@ using UnityEngine;
 /// </summary>
 public class MarbleArrow : MonoBehaviour {
 
-	private const float CELL_SIZE = 2.0f;
-
 	public enum MarbleArrowType {UP, DOWN, LEFT, RIGHT}
 
 	public void setMarbleArrowType(MarbleArrowType marbleArrowType) {
@@ -16,7 +14,7 @@ public class MarbleArrow : MonoBehaviour {
 	}
 
 	public void setTablePosition(int x, int y) {
-		transform.position = new Vector3(x * CELL_SIZE, 0, y * CELL_SIZE);
+		transform.position = Marble.getCellPosition(x, y);
 	}
 
 	public void show() {
