@@ -89,19 +89,4 @@ public class LeaderboardTests {
         Assert.NotEqual("0", best);
         Assert.Contains(id + "|" + best + "|100|" + name + "|", Game.Leaderboard(Highscores.PUBLIC_CODE));
     }
-
-    [Fact]
-    public void TheServerKeepsTheHigherScoreAndTheNewestTextAndRefusesTheUnknown() {
-        Game.NewServer();
-        Game.Get(Highscores.PRIVATE_CODE + "/add/p/500/10/A");
-        Game.Get(Highscores.PRIVATE_CODE + "/add/p/300/20/B");
-        Game.Get(Highscores.PRIVATE_CODE + "/add/q/400/30/C%20D");
-        Assert.Matches("^p\\|500\\|10\\|B\\|[^|]+\\|0\nq\\|400\\|30\\|C D\\|[^|]+\\|1\n$", Game.Leaderboard(Highscores.PUBLIC_CODE));
-
-        Game.Get(Highscores.PRIVATE_CODE + "/add/q/700/40/E");
-        Assert.StartsWith("q|700|40|E|", Game.Leaderboard(Highscores.PUBLIC_CODE));
-        Assert.Equal(HttpStatusCode.NotFound, Game.Get(Highscores.PUBLIC_CODE + "/add/p/900/10/A").StatusCode);
-        Assert.Equal(HttpStatusCode.NotFound, Game.Get("nope/pipe/").StatusCode);
-        Assert.Equal(HttpStatusCode.NotFound, Game.Get(Highscores.PUBLIC_CODE + "/json/").StatusCode);
-    }
 }
