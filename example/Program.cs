@@ -13,7 +13,12 @@ public static class Host {
     public static void Start() {
         Scenes.Register();
         Scenes.MakeAllTime();
-        Application.LoadLevel("HomeScene");
+        Load("HomeScene");
+    }
+
+    /// <summary>Opens a scene and runs its first frame.</summary>
+    public static void Load(string scene) {
+        Application.LoadLevel(scene);
         Engine.Step();
         Engine.Step();
     }

@@ -48,20 +48,13 @@ static class Game {
         return output.ToString();
     }
 
-    /// <summary>Opens a scene and runs its first frame.</summary>
-    public static void Load(string scene) {
-        Application.LoadLevel(scene);
-        Engine.Step();
-        Engine.Step();
-    }
-
     /// <summary>
     /// A new game whose board holds only the given rows, from firstRow on, written as the screen
     /// shows them: column 4 first, upper case resting in its cell, lower case dropping in.
     /// </summary>
     public static void Board(int firstRow, params string[] rows) {
         GameSummary.resetSummary();
-        Load("MiniGame");
+        Host.Load("MiniGame");
         foreach (Marble marble in MarblesCreator.getMarbles()) {
             UnityEngine.Object.Destroy(marble.gameObject);
         }

@@ -26,7 +26,7 @@ public class JobTests {
 
     [Fact]
     public void PlayOpensAFreshBoardWithTheAdLoaded() {
-        Game.Load("HomeScene");
+        Host.Load("HomeScene");
         GameSummary.addPoints(50);
         string screen = Game.Run("click ScenarioPlayBtn", "show");
 
@@ -117,7 +117,7 @@ public class JobTests {
 
     [Fact]
     public void HomeShowsTheAdAndTheUpdatedBestScore() {
-        Game.Load("HomeScene");
+        Host.Load("HomeScene");
         Game.Run("click ScenarioPlayBtn");
         int points = AllTime.getBestScore() + 5;
         GameSummary.addPoints(points);
@@ -187,7 +187,7 @@ public class JobTests {
 
     [Fact]
     public void QuitEndsTheProgram() {
-        Game.Load("HomeScene");
+        Host.Load("HomeScene");
         string output = Game.Run("click QuitBtn", "show");
 
         Assert.Contains("Quit APP", output);

@@ -15,7 +15,7 @@ public class LeaderboardTests {
     }
 
     static string OpenBoards(params string[] commands) {
-        Game.Load("HomeScene");
+        Host.Load("HomeScene");
         return Game.Run(new[] { "click HighscoresBtn", "wait 0.1" }.Concat(commands).ToArray());
     }
 
