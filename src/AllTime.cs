@@ -16,11 +16,11 @@ public class AllTime : MonoBehaviour {
     private static AllTime instance;
 
     private void Awake() {
-        instance = this;
-
         // Load order matters: the boxes, name, score and id must all be loaded before the uploads,
         // or the server would get the default name and id.
         if (!firstTimeLoaded) {
+            // Only the first copy is kept across scenes, so only it runs the uploads.
+            instance = this;
             loadBoxesFromStore();
             loadUsernameFromStore();
             loadBestScoreFromStore();

@@ -24,7 +24,7 @@ public class MatchUIHandler : MonoBehaviour {
 		foreach(Star star in stars) {
 			if(star.isAnimationEnded()) {
 				createdStars.Remove (star);
-				Destroy(star);
+				Destroy(star.gameObject);
 			}
 		}
 	}

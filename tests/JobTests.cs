@@ -65,6 +65,7 @@ public class JobTests {
         string screen = Game.Run("wait 1.4", "show");
         Assert.Contains("Score: 75", screen);
         Assert.Equal("GBYGB", Host.Board()[7]);
+        Assert.DoesNotContain(Engine.Objects, o => o.name == "Star(Clone)");
     }
 
     [Fact]
