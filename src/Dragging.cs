@@ -29,7 +29,7 @@ public class Dragging : MonoBehaviour {
 				if (swiped) {
 					MarblesCreator.calculateMatch();
 				}
-			} else if (t.phase == TouchPhase.Ended) {
+			} else if (t.phase == TouchPhase.Ended || t.phase == TouchPhase.Canceled) {
 				// Without a committed step, HOLD marbles that were dragged visually are snapped
 				// back to their table position.
 				if(!swiped){

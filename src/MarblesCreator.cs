@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Linq;
 
 /// <summary>
 /// Owns every marble on the board. Cells are columns 0-4 by rows 0-14. Row 7 is the middle row
@@ -210,7 +211,7 @@ public class MarblesCreator : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// The weights 15, 20, 30, 20 and 15 sum to 100, matching Random.Range(0, 100), which yields
+	/// The weights 15, 20, 30, 20 and 15 sum to 100; rolling up to the sum of the weights left yields
 	/// 0-99. For example, a roll of 0-15 picks column 0 and a roll of 36-65 picks column 2. A
 	/// column found full on both sides is removed, so null comes back only once all five columns
 	/// are full.
@@ -226,7 +227,7 @@ public class MarblesCreator : MonoBehaviour {
 		weights.Add(4, NUMBER_OF_ROWS);
 		
 		while(weights.Count != 0) {
-			int rand = Random.Range(0, 100);
+			int rand = Random.Range(0, weights.Values.Sum());
 			int column = 0;
 			
 			int sum = 0;
