@@ -85,30 +85,30 @@ public class Dragging : MonoBehaviour {
 			totalMarbleMoved = 0;
 			currentMoveDirection = newMoveDirection;
 		}
-		bool swipeDirection = currentMoveDirection == 1;
-		float swipeDistance = lastTouch.position.x - t.position.x;
-		float mouseDistance = lastTouch.position.y - t.position.y;
+		bool isHorizontal = currentMoveDirection == 1;
+		float xDistance = lastTouch.position.x - t.position.x;
+		float yDistance = lastTouch.position.y - t.position.y;
 		float distance;
-		if (swipeDirection) {
+		if (isHorizontal) {
 			// Every 50 screen pixels count as one world unit; with marbleSize 2 the step commits
 			// at 0.5 units, i.e. 25 pixels.
-			distance = swipeDistance / 50.0f;
+			distance = xDistance / 50.0f;
 		} else {
-			distance = mouseDistance / 50.0f;
+			distance = yDistance / 50.0f;
 		}
 		float marbleSize = 2.0f;
-		float totalMarblesMoved = totalMarbleMoved + distance;
+		float newTotalMoved = totalMarbleMoved + distance;
 
-		if (UnityEngine.Mathf.Abs(totalMarblesMoved) >= marbleSize/4) {
+		if (UnityEngine.Mathf.Abs(newTotalMoved) >= marbleSize/4) {
 			Debug.Log ("swiped");
 			Marble[] selectedMarbles = SelectedMarbles.getSelectedMarbles ();
 			Marble mainMarble = SelectedMarbles.getMainSelectedMarble ();
-			if (swipeDirection) {
+			if (isHorizontal) {
 				foreach (Marble marble in selectedMarbles) {
 					// Only row 7 slides horizontally, wrapping across columns 0..4: moving left
 					// from 0 goes to 4, moving right from 4 goes to 0.
 					if(marble.getTablePositionY()==7){
-						if(totalMarblesMoved<0){
+						if(newTotalMoved<0){
 							int xChange = marble.getTablePositionX();
 							if (xChange == 0) {
 								xChange = 4;
@@ -137,7 +137,7 @@ public class Dragging : MonoBehaviour {
 				// side of row 7.
 				bool isInvalidDrag = false;
 				bool noHoldMarble = true;
-				if (totalMarblesMoved<0) {
+				if (newTotalMoved<0) {
 					foreach (Marble marble in selectedMarbles) {
 						if (marble.getTablePositionY() == 0) {
 							isInvalidDrag = true;
@@ -159,7 +159,7 @@ public class Dragging : MonoBehaviour {
 				if (!isInvalidDrag && !noHoldMarble) {
 					foreach (Marble marble in selectedMarbles) {
 						if (marble.getTablePositionX () == mainMarble.getTablePositionX ()) {
-							if (totalMarblesMoved<0) {
+							if (newTotalMoved<0) {
 								marble.setTablePosition (marble.getTablePositionX (), marble.getTablePositionY () - 1);
 							} else {
 								marble.setTablePosition (marble.getTablePositionX (), marble.getTablePositionY () + 1);
@@ -173,7 +173,7 @@ public class Dragging : MonoBehaviour {
 			Marble[] selectedMarbles = SelectedMarbles.getSelectedMarbles ();
 			Marble mainMarble = SelectedMarbles.getMainSelectedMarble ();
 			foreach (var marble in selectedMarbles) {
-				if (swipeDirection) {
+				if (isHorizontal) {
 					if (marble.getTablePositionY () == 7) {
 						Vector3 newPosition = marble.transform.position;
 						newPosition.x += distance;

@@ -25,7 +25,7 @@ public class GameSummary : MonoBehaviour {
 	public TextMesh summaryGreenMarblesTextMesh;
 	public TextMesh summaryRedMarblesTextMesh;
 	public TextMesh summaryYellowMarblesTextMesh;
-	private Transform transformm;
+	private Transform summaryTransform;
 	
 	private Vector3 endMovingPosition;
 	private bool showSummary, hideSummary;
@@ -44,7 +44,7 @@ public class GameSummary : MonoBehaviour {
 
 	private void Awake () {
 		singleton = this;
-		transformm = GetComponent<Transform> ();
+		summaryTransform = GetComponent<Transform> ();
 		showSummary = false;
 		hideSummary = false;
 		// Starts hidden; since Update doesn't run on an inactive object, the slide animation only
@@ -55,10 +55,10 @@ public class GameSummary : MonoBehaviour {
 	private void Update () {
 		if (showSummary || hideSummary) {
 			float speed = SHOW_HIDE_SPEED * Time.deltaTime;
-			transformm.position = Vector3.MoveTowards (transformm.position, endMovingPosition, speed);
+			summaryTransform.position = Vector3.MoveTowards (summaryTransform.position, endMovingPosition, speed);
 			// Exact equality holds because MoveTowards returns the target itself once it is within
 			// one step.
-			if (transformm.position == endMovingPosition) {
+			if (summaryTransform.position == endMovingPosition) {
 				if(hideSummary){
 					gameObject.SetActive(false);
 				}
@@ -126,9 +126,9 @@ public class GameSummary : MonoBehaviour {
 		= "<color=yellow>YELLOW MARBLES: " + getYellowMarbles () + "</color>";
 
 		// Slides in from x = 20 to x = 0 at 20 units per second, taking about one second.
-		endMovingPosition = new Vector3 (0, transformm.position.y, transformm.position.z);
-		Vector3 newPosition = new Vector3 (SHOW_HIDE_SPEED, transformm.position.y, transformm.position.z);
-		transformm.position = newPosition;
+		endMovingPosition = new Vector3 (0, summaryTransform.position.y, summaryTransform.position.z);
+		Vector3 newPosition = new Vector3 (SHOW_HIDE_SPEED, summaryTransform.position.y, summaryTransform.position.z);
+		summaryTransform.position = newPosition;
 
 		showSummary = true;
 		gameObject.SetActive(true);
@@ -136,7 +136,7 @@ public class GameSummary : MonoBehaviour {
 
 	public void hideSummaryInternal(){
 		// Hides by sliding to x = -20, after which the object is deactivated.
-		endMovingPosition = new Vector3 (-20.0f, transformm.position.y, transformm.position.z);
+		endMovingPosition = new Vector3 (-20.0f, summaryTransform.position.y, summaryTransform.position.z);
 		hideSummary = true;
 	}
 

@@ -33,16 +33,16 @@ public class MatchUIHandler : MonoBehaviour {
 	/// Spawns two stars per destroyed marble, the second offset by 0.3 in x and z.
 	/// </summary>
 	public static void destroyMarble(Vector3 position) {
-		Star starr = Instantiate(singleton.starPrefab) as Star;
-		starr.setPosition(position);
+		Star firstStar = Instantiate(singleton.starPrefab) as Star;
+		firstStar.setPosition(position);
 		position.x += 0.3f;
 		position.z += 0.3f;
 		
-		Star star = Instantiate(singleton.starPrefab) as Star;
-		star.setPosition(position);
+		Star secondStar = Instantiate(singleton.starPrefab) as Star;
+		secondStar.setPosition(position);
 		
-		createdStars.Add(starr);
-		createdStars.Add(star);
+		createdStars.Add(firstStar);
+		createdStars.Add(secondStar);
 	}
 
 	public static Star[] getStars() {

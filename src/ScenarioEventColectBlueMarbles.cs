@@ -32,8 +32,8 @@ public class ScenarioEventColectBlueMarbles : AbstractScenarioEvent{
 	/// </summary>
 	public override void updateEvent ()
 	{
-		int nightMarbles = GameSummary.getBlueMarbles ();
-		setCurrentNumber (getCurrentNumber () + nightMarbles); 
+		int blueMarbles = GameSummary.getBlueMarbles ();
+		setCurrentNumber (getCurrentNumber () + blueMarbles); 
 		
 		if (getCurrentNumber () >= getTotalNumber () ) {
 			setCompleted (true);

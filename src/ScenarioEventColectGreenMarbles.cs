@@ -31,8 +31,8 @@ public class ScenarioEventColectGreenMarbles : AbstractScenarioEvent{
 	/// </summary>
 	public override void updateEvent ()
 	{
-		int nightMarbles = GameSummary.getGreenMarbles ();
-		setCurrentNumber (getCurrentNumber () + nightMarbles); 
+		int greenMarbles = GameSummary.getGreenMarbles ();
+		setCurrentNumber (getCurrentNumber () + greenMarbles); 
 		
 		if (getCurrentNumber () >= getTotalNumber () ) {
 			setCompleted (true);

@@ -31,8 +31,8 @@ public class ScenarioEventColectRedMarbles : AbstractScenarioEvent{
 	/// </summary>
 	public override void updateEvent ()
 	{
-		int nightMarbles = GameSummary.getRedMarbles ();
-		setCurrentNumber (getCurrentNumber () + nightMarbles); 
+		int redMarbles = GameSummary.getRedMarbles ();
+		setCurrentNumber (getCurrentNumber () + redMarbles); 
 		
 		if (getCurrentNumber () >= getTotalNumber () ) {
 			setCompleted (true);

@@ -32,8 +32,8 @@ public class ScenarioEventColectYellowMarbles : AbstractScenarioEvent{
 	/// </summary>
 	public override void updateEvent ()
 	{
-		int nightMarbles = GameSummary.getYellowMarbles ();
-		setCurrentNumber (getCurrentNumber () + nightMarbles); 
+		int yellowMarbles = GameSummary.getYellowMarbles ();
+		setCurrentNumber (getCurrentNumber () + yellowMarbles); 
 		
 		if (getCurrentNumber () >= getTotalNumber () ) {
 			setCompleted (true);

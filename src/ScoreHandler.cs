@@ -64,8 +64,8 @@ public class ScoreHandler : MonoBehaviour {
 		
 		newList.Reverse();
 		foreach (Vector3 matchedMarblePosition in newList) {
-			MiniScore miniScorePrefab = Instantiate(this.miniScorePrefab) as MiniScore;
-			miniScorePrefab.init(matchedMarblePosition, totalScoreTextMesh.transform.position, this.nextMiniScore);
+			MiniScore miniScore = Instantiate(this.miniScorePrefab) as MiniScore;
+			miniScore.init(matchedMarblePosition, totalScoreTextMesh.transform.position, this.nextMiniScore);
 			sessionScore += nextMiniScore;
 			nextMiniScore += 10;
 		}
