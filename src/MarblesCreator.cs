@@ -62,7 +62,7 @@ public class MarblesCreator : MonoBehaviour {
 	}
 
 	public Marble addNewMarble(int tablePositionX, int tablePositionY, Marble.MarbleColor marbleColor) {
-		Marble marble = Instantiate(marblePrefab) as Marble;
+		Marble marble = Instantiate(marblePrefab);
 		
 		marble.setTablePosition(tablePositionX, tablePositionY);
 
@@ -76,7 +76,7 @@ public class MarblesCreator : MonoBehaviour {
 	}
 
 	public MarbleArrow addNewMarbleArrow(int tablePositionX, int tablePositionY, MarbleArrow.MarbleArrowType marbleArrowType) {
-		MarbleArrow marbleArrow = Instantiate(marbleArrowPrefab) as MarbleArrow;
+		MarbleArrow marbleArrow = Instantiate(marbleArrowPrefab);
 		
 		marbleArrow.setMarbleArrowType(marbleArrowType);
 		marbleArrow.setTablePosition (tablePositionX, tablePositionY);

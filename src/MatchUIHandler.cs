@@ -33,12 +33,12 @@ public class MatchUIHandler : MonoBehaviour {
 	/// Spawns two stars per destroyed marble, the second offset by 0.3 in x and z.
 	/// </summary>
 	public static void destroyMarble(Vector3 position) {
-		Star firstStar = Instantiate(singleton.starPrefab) as Star;
+		Star firstStar = Instantiate(singleton.starPrefab);
 		firstStar.setPosition(position);
 		position.x += 0.3f;
 		position.z += 0.3f;
 		
-		Star secondStar = Instantiate(singleton.starPrefab) as Star;
+		Star secondStar = Instantiate(singleton.starPrefab);
 		secondStar.setPosition(position);
 		
 		createdStars.Add(firstStar);

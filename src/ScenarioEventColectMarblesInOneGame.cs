@@ -17,8 +17,6 @@ public class ScenarioEventColectMarblesInOneGame : AbstractScenarioEvent{
 			return "Collect "+ getTotalNumber() + " marbles in one game.";
 		} 
 		else {
-			// Unused here; the text shows the best so far instead.
-			int left = getTotalNumber() - getCurrentNumber();
 			return "Collect "+ getTotalNumber() + " marbles in one game.\n" +  getCurrentNumber() + " best";
 		}
 	}

@@ -19,9 +19,6 @@ public class ScenarioEventColectPointsInOneGame : AbstractScenarioEvent{
 			return "Collect "+ getTotalNumber() + " points in one game.";
 		} 
 		else {
-			// Unused here; the text shows the best so far instead.
-			int left = getTotalNumber() - getCurrentNumber();
-
 			return "Collect "+ getTotalNumber() + " points in one game.\n" +  getCurrentNumber() + " best";
 		}
 

@@ -64,7 +64,7 @@ public class ScoreHandler : MonoBehaviour {
 		
 		newList.Reverse();
 		foreach (Vector3 matchedMarblePosition in newList) {
-			MiniScore miniScore = Instantiate(this.miniScorePrefab) as MiniScore;
+			MiniScore miniScore = Instantiate(this.miniScorePrefab);
 			miniScore.init(matchedMarblePosition, totalScoreTextMesh.transform.position, this.nextMiniScore);
 			sessionScore += nextMiniScore;
 			nextMiniScore += 10;

@@ -45,8 +45,6 @@ public class SelectedMarbles : MonoBehaviour {
 		// This must be set before any refresh, because refreshAndShowArrows reads it.
 		// addSelectedMarbles relies on that as well.
 		mainSelectedMarble = marble;
-		int marbleX = marble.getTablePositionX();
-		int marbleY = marble.getTablePositionY();
 
 		singleton.refreshAndShowArrows();       
 	}
