@@ -127,7 +127,7 @@ public class GameSummary : MonoBehaviour {
 
 		// Slides in from x = 20 to x = 0 at 20 units per second, taking about one second.
 		endMovingPosition = new Vector3 (0, summaryTransform.position.y, summaryTransform.position.z);
-		Vector3 newPosition = new Vector3 (SHOW_HIDE_SPEED, summaryTransform.position.y, summaryTransform.position.z);
+		Vector3 newPosition = new Vector3 (20.0f, summaryTransform.position.y, summaryTransform.position.z);
 		summaryTransform.position = newPosition;
 
 		showSummary = true;

@@ -220,11 +220,11 @@ public class MarblesCreator : MonoBehaviour {
 		int[] position = null;
 
 		Dictionary <int, int> weights = new Dictionary<int, int>();
-		weights.Add(0, NUMBER_OF_ROWS);
+		weights.Add(0, 15);
 		weights.Add(1, 20);
 		weights.Add(2, 30);
 		weights.Add(3, 20);
-		weights.Add(4, NUMBER_OF_ROWS);
+		weights.Add(4, 15);
 		
 		while(weights.Count != 0) {
 			int rand = Random.Range(0, weights.Values.Sum());
